@@ -249,9 +249,10 @@ namespace WebPlugin
 			if(myHost!=null&&myHost.HtConfigInfo!=null)
 			{
 				// The config entry is looked up by the plugin name, which must match the key the
-				// host uses.
+				// host uses; without an entry the plugin is disabled.
 				PluginConfigInfo pluginConfigInfo = (PluginConfigInfo)myHost.HtConfigInfo[myName];
-				myXmlDoc = pluginConfigInfo.XmlDoc;
+				if(pluginConfigInfo!=null)
+					myXmlDoc = pluginConfigInfo.XmlDoc;
 			}
 			if(myXmlDoc==null)
 				myIsEnable= false;
@@ -302,17 +303,21 @@ namespace WebPlugin
 				}
 
 				// A stored server index of -1 means no fixed choice, so a server is picked at
-				// random; Next(n) returns 0..n-1, and an empty server group leaves no child at the
-				// index.
+				// random; Next(n) returns 0..n-1.
 				if(index == -1)
 				{
 					Random random = new Random();
 					index = random.Next(groupnode.ChildNodes.Count);
 				}
 
-				// Any other index is used as given, so it must lie within the chosen group's child
-				// count.
+				// Any other index is used as given; where the group holds no server at the index
+				// (or none at all) the plugin is disabled.
 				XmlElement selectedNode = (XmlElement)groupnode.ChildNodes[index];
+				if(selectedNode == null)
+				{
+					myIsEnable = false;
+					return;
+				}
 				if(selectedNode.SelectSingleNode("IPAddress")!=null)
 					myIpAddress = selectedNode.SelectSingleNode("IPAddress").InnerText.Trim();
 				if(selectedNode.SelectSingleNode("Port")!=null)

@@ -43,6 +43,8 @@ namespace WebPlugin.Tests
 			Assert.Equal("https://127.0.0.1:8082/home", myPlugin.CommunicationUrl);
 			Initialize("1", "CurNetcomServer", "-1");
 			Assert.Contains(myPlugin.Port, new int[] { 8081, 8082 });
+			Initialize("0", "CurTelecomServer", "1");
+			Assert.False(myPlugin.IsEnable);
 		}
 
 		[Fact]
@@ -57,12 +59,15 @@ namespace WebPlugin.Tests
 		}
 
 		[Fact]
-		public void WithoutHostThePluginIsDisabled()
+		public void WithoutHostOrItsConfigThePluginIsDisabled()
 		{
 			WebPlugin plugin = new WebPlugin();
 			plugin.Initialize();
 			Assert.False(plugin.IsEnable);
 			Assert.Equal(string.Empty, plugin.CommunicationUrl);
+			plugin.Host = new Example.Program("Host.xml");
+			plugin.Initialize();
+			Assert.False(plugin.IsEnable);
 		}
 
 		[Fact]
