@@ -228,7 +228,7 @@ namespace WebPlugin
 
 		}
 
-		public void SetLockTree(EventLockTree _LogoutEvent)
+		public void SetLockTree(EventLockTree _LockTreeEvent)
 		{
 
 		}
