@@ -24,7 +24,7 @@ namespace WebPlugin
 		private string myIpAddress = string.Empty;//交易所IP
 		private int myPort = 0;//端口
 		private string myCommunicationUrl = string.Empty;//网址
-		private string strHttp="http://";
+		private string myHttp="http://";
 		#region Implement of IPlugin
 
 		public WebPlugin()
@@ -264,7 +264,7 @@ namespace WebPlugin
 				if(configInfo.SelectSingleNode("Text")!=null)
 					strText = configInfo.SelectSingleNode("Text").InnerText.Trim();
 				if(configInfo.SelectSingleNode("Http")!=null)
-					strHttp=configInfo.SelectSingleNode("Http").InnerText.Trim();
+					myHttp=configInfo.SelectSingleNode("Http").InnerText.Trim();
 				if(configInfo.SelectSingleNode("CommunicationUrl")!=null)
 					strCommunicationUrl = configInfo.SelectSingleNode("CommunicationUrl").InnerText.Trim();
 				if(configInfo.SelectSingleNode("CurTelecomServer")!=null)
@@ -323,7 +323,7 @@ namespace WebPlugin
 				if(selectedNode.SelectSingleNode("Port")!=null)
 					myPort = Tools.StrToInt(selectedNode.SelectSingleNode("Port").InnerText.Trim());
 				
-				myCommunicationUrl = strHttp+ myIpAddress+":"+myPort+"/"+strCommunicationUrl;
+				myCommunicationUrl = myHttp+ myIpAddress+":"+myPort+"/"+strCommunicationUrl;
 			}
 		}
 
