@@ -258,7 +258,7 @@ namespace WebPlugin
 				myIsEnable= false;
 			else
 			{
-				XmlElement configInfo = (XmlElement)myXmlDoc.SelectSingleNode("ConfigInfo");
+				XmlNode configInfo = myXmlDoc.SelectSingleNode("ConfigInfo");
 				if(configInfo.SelectSingleNode("Enable")!=null)
 					strEnable = configInfo.SelectSingleNode("Enable").InnerText.Trim();
 				if(configInfo.SelectSingleNode("Text")!=null)
@@ -306,8 +306,7 @@ namespace WebPlugin
 				// random; Next(n) returns 0..n-1.
 				if(index == -1)
 				{
-					Random random = new Random();
-					index = random.Next(groupnode.ChildNodes.Count);
+					index = new Random().Next(groupnode.ChildNodes.Count);
 				}
 
 				// Any other index is used as given; where the group holds no server at the index
